@@ -112,6 +112,7 @@ public class GameOverController_Script : MonoBehaviour
 			Timer_Script.hashTemp.Clear();
 			Application.LoadLevel("loadingScene");
 			OnDestroy();
+			return; // the rows below read hashTemp, just cleared
 		}
 		
 		
@@ -122,6 +123,7 @@ public class GameOverController_Script : MonoBehaviour
 			Timer_Script.hashTemp.Clear();
 			Application.LoadLevel("mainMenuScene");
 			OnDestroy();
+			return; // the rows below read hashTemp, just cleared
 		}
 		
 
