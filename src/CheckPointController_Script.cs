@@ -73,7 +73,7 @@ public class CheckPointController_Script : MonoBehaviour
             }
             else
             {
-            	if(StartUpSoundController_Script.enemy1_flag == 0 && carsController_Script.enemy1_checkPoint == 107)
+            	if(StartUpSoundController_Script.enemy1_flag == 0 && carsController_Script.enemy1_checkPoint == 107 && StartUpSoundController_Script.e1_flag == 0)
 				{
 					Debug.Log("hit1");
 					StartUpSoundController_Script.e1_flag = 1;
@@ -106,7 +106,7 @@ public class CheckPointController_Script : MonoBehaviour
             }
             else
             {
-            	if(StartUpSoundController_Script.enemy2_flag == 0 && carsController_Script.enemy2_checkPoint == 107)
+            	if(StartUpSoundController_Script.enemy2_flag == 0 && carsController_Script.enemy2_checkPoint == 107 && StartUpSoundController_Script.e2_flag == 0)
 				{
 					Debug.Log("hit2");
 					StartUpSoundController_Script.e2_flag = 1;
@@ -137,7 +137,7 @@ public class CheckPointController_Script : MonoBehaviour
             }
             else
             {
-            	if(StartUpSoundController_Script.enemy3_flag == 0 && carsController_Script.enemy3_checkPoint == 107)
+            	if(StartUpSoundController_Script.enemy3_flag == 0 && carsController_Script.enemy3_checkPoint == 107 && StartUpSoundController_Script.e3_flag == 0)
 				{
 					Debug.Log("hit3");
 					StartUpSoundController_Script.e3_flag = 1;
@@ -170,7 +170,7 @@ public class CheckPointController_Script : MonoBehaviour
             }
             else
             {
-            	if(StartUpSoundController_Script.enemy4_flag == 0 && carsController_Script.enemy4_checkPoint == 107)
+            	if(StartUpSoundController_Script.enemy4_flag == 0 && carsController_Script.enemy4_checkPoint == 107 && StartUpSoundController_Script.e4_flag == 0)
 				{
 					Debug.Log("hit4");
 					StartUpSoundController_Script.e4_flag = 1;
@@ -202,7 +202,7 @@ public class CheckPointController_Script : MonoBehaviour
             }
             else
             {
-            	if(StartUpSoundController_Script.enemy5_flag == 0 && carsController_Script.enemy5_checkPoint == 107)
+            	if(StartUpSoundController_Script.enemy5_flag == 0 && carsController_Script.enemy5_checkPoint == 107 && StartUpSoundController_Script.e5_flag == 0)
 				{
 					Debug.Log("hit5");
 					StartUpSoundController_Script.e5_flag = 1;

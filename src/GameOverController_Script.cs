@@ -112,6 +112,7 @@ public class GameOverController_Script : MonoBehaviour
 			Timer_Script.hashTemp.Clear();
 			Application.LoadLevel("loadingScene");
 			OnDestroy();
+			GUI.matrix = svMat; // restore matrix
 			return; // the rows below read hashTemp, just cleared
 		}
 		
@@ -123,6 +124,7 @@ public class GameOverController_Script : MonoBehaviour
 			Timer_Script.hashTemp.Clear();
 			Application.LoadLevel("mainMenuScene");
 			OnDestroy();
+			GUI.matrix = svMat; // restore matrix
 			return; // the rows below read hashTemp, just cleared
 		}
 		

@@ -96,9 +96,7 @@ public class PlayerCar_Script : MonoBehaviour {
 		ShiftGears();
 
 
-		// The last gear index is excluded, so in that gear the motor torque keeps its previous
-		// value.
-		if(Timer_Script.startRace && (CurrentGear < GearRatio.Length - 1) && (CurrentGear >= 0))
+		if(Timer_Script.startRace && (CurrentGear < GearRatio.Length) && (CurrentGear >= 0))
 		{
 			startRace=true;
 			// Example: 600 / ratio 4 = 150, or -150 while reverse is held (speedFactor -1).

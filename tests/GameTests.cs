@@ -290,6 +290,10 @@ public class GameTests {
 		car.FrontLeftWheel.rpm = car.FrontRightWheel.rpm = 800;
 		Host.RunFrame ();
 		Assert.Equal (1, car.CurrentGear);
+		car.FrontLeftWheel.rpm = car.FrontRightWheel.rpm = 2500;
+		Host.RunFrame ();
+		Assert.Equal (4, car.CurrentGear);
+		Assert.Equal (600, car.FrontLeftWheel.motorTorque);
 		car.FrontLeftWheel.rpm = car.FrontRightWheel.rpm = 300;
 		Host.RunFrame ();
 		Assert.Equal (0, car.CurrentGear);
