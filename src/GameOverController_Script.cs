@@ -153,12 +153,12 @@ public class GameOverController_Script : MonoBehaviour
 		
 		// timePositionArray is sorted by time and holds six entries, one per car. Index 0 is first
 		// place.
-		GUI.Label(new Rect(760,275,400,400),Timer_Script.setTimeFormatforDisplay((float)(Timer_Script.timePositionArray[0])),labelsSyle);
-		GUI.Label(new Rect(760,320,200,200),Timer_Script.setTimeFormatforDisplay((float)(Timer_Script.timePositionArray[1])),labelsSyle);
-		GUI.Label(new Rect(760,365,200,200),Timer_Script.setTimeFormatforDisplay((float)(Timer_Script.timePositionArray[2])),labelsSyle);
-		GUI.Label(new Rect(760,410,200,200),Timer_Script.setTimeFormatforDisplay((float)(Timer_Script.timePositionArray[3])),labelsSyle);
-		GUI.Label(new Rect(760,455,200,200),Timer_Script.setTimeFormatforDisplay((float)(Timer_Script.timePositionArray[4])),labelsSyle);
-		GUI.Label(new Rect(760,500,200,200),Timer_Script.setTimeFormatforDisplay((float)(Timer_Script.timePositionArray[5])),labelsSyle);	
+		GUI.Label(new Rect(760,275,400,400),Timer_Script.setTimeFormatforDisplay(Timer_Script.timePositionArray[0]),labelsSyle);
+		GUI.Label(new Rect(760,320,200,200),Timer_Script.setTimeFormatforDisplay(Timer_Script.timePositionArray[1]),labelsSyle);
+		GUI.Label(new Rect(760,365,200,200),Timer_Script.setTimeFormatforDisplay(Timer_Script.timePositionArray[2]),labelsSyle);
+		GUI.Label(new Rect(760,410,200,200),Timer_Script.setTimeFormatforDisplay(Timer_Script.timePositionArray[3]),labelsSyle);
+		GUI.Label(new Rect(760,455,200,200),Timer_Script.setTimeFormatforDisplay(Timer_Script.timePositionArray[4]),labelsSyle);
+		GUI.Label(new Rect(760,500,200,200),Timer_Script.setTimeFormatforDisplay(Timer_Script.timePositionArray[5]),labelsSyle);	
 
 		
 		// hashTemp is keyed by the time value, so two cars with exactly equal times could not both

@@ -87,7 +87,6 @@ public class PlayerCar_Script : MonoBehaviour {
 	
 	public void Update () 
 	{
-		bool on=true;
 		rigidbody.drag =0;
 
 		// Example: wheels at 300 and 340 rpm in gear ratio 4 give (320) * 4 = 1280.
@@ -130,7 +129,7 @@ public class PlayerCar_Script : MonoBehaviour {
 				}
 		
 		
-		if(offRoad==on)
+		if(offRoad)
 		{
 			print ("on");
 			rigidbody.drag=0;

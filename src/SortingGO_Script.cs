@@ -13,7 +13,7 @@ public class SortingGO_Script : MonoBehaviour {
 			
 			for (int y = x+1; y < arrToSort.Length; y++) {			
 				
-				if (int.Parse (arrToSort[x].gameObject.name.ToString()) > int.Parse (arrToSort[y].gameObject.name.ToString())) {
+				if (int.Parse (arrToSort[x].name) > int.Parse (arrToSort[y].name)) {
 					GameObject tempVar = arrToSort[x];
 					arrToSort[x] = arrToSort[y];
 					arrToSort[y] = tempVar;

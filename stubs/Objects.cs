@@ -37,7 +37,6 @@ namespace UnityEngine {
 			Host.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return GetComponent<Transform>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
