@@ -107,18 +107,18 @@ public class GarageCar_Script : MonoBehaviour
 	{
 		// Car numbers from 1 to 6 each get their own centre of mass. Any other value leaves the
 		// rigidbody's default.
-		int numberB = PlayerPrefs.GetInt("SelectedPlayerCar");
-		if(numberB == 1)
+		int selectedCar = PlayerPrefs.GetInt("SelectedPlayerCar");
+		if(selectedCar == 1)
 			rigidbody.centerOfMass = new Vector3(0.03f, 0, 0);
-		else  if(numberB == 2)
+		else  if(selectedCar == 2)
 			rigidbody.centerOfMass = new Vector3(-0.038f, 0.1f, 0);
-		else  if(numberB == 3)
+		else  if(selectedCar == 3)
 			rigidbody.centerOfMass = new Vector3(0.03f, 0.1f, 0);
-		else  if(numberB == 4)
+		else  if(selectedCar == 4)
 			rigidbody.centerOfMass = new Vector3(-0.085f, 0.1f, 0);
-		else if(numberB == 5)
+		else if(selectedCar == 5)
 			rigidbody.centerOfMass = new Vector3(-0.052f, 0.1f, 0);
-		else  if(numberB == 6)
+		else  if(selectedCar == 6)
 			rigidbody.centerOfMass = new Vector3(0.03f, 0, 0);
 	}
 }
