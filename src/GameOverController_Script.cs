@@ -98,7 +98,7 @@ public class GameOverController_Script : MonoBehaviour
 		GUI.skin.label.fontSize = 30;
 
 
-		GUI.Box(new Rect(0,0,1024,768),string.Empty,bgLayerStyle);
+		GUI.Box(new Rect(0,0,originalWidth,originalHeight),string.Empty,bgLayerStyle);
 		
 		
 		// OnDestroy is called by hand here so the display flags are cleared at the moment of the

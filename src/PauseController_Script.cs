@@ -83,7 +83,7 @@ public class PauseController_Script : MonoBehaviour {
 			// timeScale is global and survives scene loads, so each exit below must set it back to
 			// 1.
 			Time.timeScale = 0;
-			GUI.Box (new Rect (0, 0, 1024, 768), string.Empty, bgLayerStyle);
+			GUI.Box (new Rect (0, 0, originalWidth, originalHeight), string.Empty, bgLayerStyle);
 			if (GUI.Button (new Rect (28, 585, 236, 108), string.Empty, resumeButtonSyle)) {
 				resumed = true;
 			}

@@ -234,9 +234,9 @@ public class PlayerCar_Script : MonoBehaviour {
 		speedTextStyle.fontSize=64;
 		if(!disableControls)
 		{
-			GUI.DrawTexture(new Rect(0,66,1024,179),bgLayertopTexture);
+			GUI.DrawTexture(new Rect(0,66,originalWidth,179),bgLayertopTexture);
 			// Controls the reverse button and speed
-			if(GUI.RepeatButton (new Rect (0, 310, 1024, 457),string.Empty, reverseButtonStyle))
+			if(GUI.RepeatButton (new Rect (0, 310, originalWidth, 457),string.Empty, reverseButtonStyle))
 			{
 				if(Timer_Script.startRace)
 				{
